@@ -441,3 +441,9 @@ public class JointItemConfigure
         item.BeginAction(targetDirection * parentDirection, callBack);
     }
 }
+
+public enum HydraulicType
+{
+    Plane,
+    Word3D
+}

@@ -1,0 +1,37 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// The stand-in's scene and clock are static, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from an empty scene, as a level loads, and builds its objects as the scene would.
+/// </summary>
+public abstract class Scene
+{
+    protected Scene()
+    {
+        PlayerLoop.Clear();
+        GameData.isStop = false;
+        GameData.isGameOver = false;
+    }
+
+    protected static T Add<T>(string name, Transform parent = null) where T : Component, new()
+    {
+        GameObject gameObject = new GameObject(name);
+        if (parent != null)
+        {
+            gameObject.transform.SetParent(parent, false);
+        }
+        return gameObject.AddComponent<T>();
+    }
+
+    protected static void Run(int frames, float seconds = 0.02f)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            PlayerLoop.Step(seconds);
+        }
+    }
+}
