@@ -142,11 +142,10 @@ public static class ExtensionMethod
         string resultPath = path;
 
         // Only long paths with at least five segments are shortened, keeping the first segment and
-        // the two before the last; "a/b/c/d/e" becomes "a/.../c/d", so the final segment is not
-        // shown.
+        // the last two; "a/b/c/d/e" becomes "a/.../d/e".
         if (path.Length > 50 && splitSource.Length > 4)
         {
-            resultPath = splitSource[0] + "/.../" + splitSource[splitSource.Length - 3] + "/" + splitSource[splitSource.Length - 2];
+            resultPath = splitSource[0] + "/.../" + splitSource[splitSource.Length - 2] + "/" + splitSource[splitSource.Length - 1];
         }
 
         return resultPath;

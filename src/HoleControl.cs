@@ -120,6 +120,7 @@ public class HoleControl : MonoBehaviour
             {
                 SetFillAmount(triggerStone.Count*1.0f / holeStoneControl.stones.Length);
             }
+            Invoke("DelayCheckMissonState", 0.5f);
             // The stone is hidden after counting, so it cannot leave and re-enter the trigger.
             other.gameObject.SetActive(false);
         }

@@ -31,9 +31,8 @@ public class ImageSpriteSearch : MonoBehaviour
         List<Image> allImages = GetImageList();
         for (int i = 0; i < allImages.Count; i++)
         {
-            // Images with no sprite are always included, and when searchTargetSprite is null every
-            // image with a null sprite matches.
-            if (allImages[i].sprite == searchTargetSprite || allImages[i].sprite == null || allImages[i].sprite.name == searchName)
+            // The null test keeps images with no sprite from the name comparison.
+            if (allImages[i].sprite == searchTargetSprite || (allImages[i].sprite != null && allImages[i].sprite.name == searchName))
             {
                 resultImages.Add(allImages[i]);
             }
