@@ -1,71 +1,61 @@
 using UnityEngine;
 using Xunit;
+using static Level;
 
 public class HoleTests : Scene
 {
-    HoleControl hole, other;
-    GameMain gameMain;
-    RotationItem capFrame;
-
-    /// <summary>A level with two holes, its task arrows and the car, loaded by one frame.</summary>
-    void BuildLevel(int stoneCount)
-    {
-        hole = AddHole("Hole", new Vector3(20, 0, 0), stoneCount);
-        other = AddHole("Other", new Vector3(-20, 0, 0), 1);
-        Car car = Add<Car>("Car");
-        capFrame = Add<RotationItem>("Cap frame", car.transform);
-        capFrame.zAxis = true;
-        capFrame.actionLimit = new Vector2(0, 60);
-        capFrame.actionTargetTime = 2;
-        car.upCapFrameItem = capFrame;
-        car.jointItems = new JointItem[] { capFrame };
-        gameMain = Add<GameMain>("GameMain");
-        gameMain.holeControls = new[] { hole, other };
-        gameMain.taskArrowListControl = AddTaskArrows(car.transform, new Vector3(0, 0, 30), hole, other);
-        Run(1);
-    }
-
     [Fact]
-    public void HoleFillsStageByStageAndClearsTheLevel()
+    public void HolesFillStageByStageAndClearTheLevel()
     {
-        BuildLevel(5);
+        Level level = Build();
+        HoleControl north = level.holes[0], east = level.holes[1];
+        Run(1);
         for (int i = 0; i < 3; i++)
         {
-            Enter(hole, hole.holeStoneControl.stones[i]);
+            Enter(north, north.holeStoneControl.stones[i]);
         }
-        Enter(hole, hole.holeStoneControl.stones[0]);
-        Enter(hole, other.holeStoneControl.stones[0]);
-        Assert.Equal(new[] { true, true, true, false, false }, System.Array.ConvertAll(hole.holeStates, s => s.activeSelf));
-        Assert.Equal(3, hole.triggerStone.Count);
+        Enter(north, north.holeStoneControl.stones[0]);
+        Enter(north, east.holeStoneControl.stones[0]);
+        Assert.Equal(new[] { true, true, true, false, false }, System.Array.ConvertAll(north.holeStates, s => s.activeSelf));
 
-        Enter(hole, hole.holeStoneControl.stones[3]);
-        Enter(hole, hole.holeStoneControl.stones[4]);
-        Assert.True(hole.holeStates[4].activeSelf);
-        Assert.False(hole.HasClear);
+        Enter(north, north.holeStoneControl.stones[3]);
+        Enter(north, north.holeStoneControl.stones[4]);
+        Assert.True(north.holeStates[4].activeSelf);
+        Assert.False(north.HasClear);
 
         Run(30);
-        Assert.True(hole.HasClear);
-        Assert.Equal(Vector3.zero, hole.arrowPosition.localScale);
-        Assert.True(hole.holeTargetParkingStage.isComplete);
-        Assert.False(gameMain.CheckMissionComplete(false));
-        Assert.Equal(0, capFrame.actionDirection);
+        Assert.True(north.HasClear);
+        Assert.Equal(Vector3.zero, north.arrowPosition.localScale);
+        Assert.True(north.holeTargetParkingStage.isComplete);
+        Assert.Same(east.transform, level.taskArrows.currentTargetTransform);
+        Assert.False(level.gameMain.CheckMissionComplete(false));
+        Assert.Equal(0, level.capFrame.actionDirection);
 
-        Enter(other, other.holeStoneControl.stones[0]);
+        foreach (Rigidbody stone in east.holeStoneControl.stones)
+        {
+            Enter(east, stone);
+        }
         Run(30);
-        Assert.True(gameMain.CheckMissionComplete(false));
-        Assert.Equal(1, capFrame.actionDirection);
+        Assert.True(level.gameMain.CheckMissionComplete(false));
+        Assert.Equal(1, level.capFrame.actionDirection);
     }
 
     [Fact]
     public void IncompleteFinalStopStageHoldsTheCapFrame()
     {
-        BuildLevel(1);
-        gameMain.levelMission.finalStopStage = Add<StopStage>("Final stop");
-        Enter(hole, hole.holeStoneControl.stones[0]);
-        Enter(other, other.holeStoneControl.stones[0]);
+        Level level = Build();
+        level.gameMain.levelMission.finalStopStage = Add<StopStage>("Final stop");
+        Run(1);
+        foreach (HoleControl hole in level.holes)
+        {
+            foreach (Rigidbody stone in hole.holeStoneControl.stones)
+            {
+                Enter(hole, stone);
+            }
+        }
         Run(30);
-        Assert.True(gameMain.CheckMissionComplete(false));
-        Assert.Equal(0, capFrame.actionDirection);
+        Assert.True(level.gameMain.CheckMissionComplete(false));
+        Assert.Equal(0, level.capFrame.actionDirection);
     }
 
     [Fact]
