@@ -38,6 +38,7 @@ public class HoleTests : Scene
         Run(30);
         Assert.True(level.gameMain.CheckMissionComplete(false));
         Assert.Equal(1, level.capFrame.actionDirection);
+        Assert.Equal(1, level.line.transform.localScale.y);
     }
 
     [Fact]

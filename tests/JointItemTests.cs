@@ -11,16 +11,19 @@ public class JointItemTests : Scene
         item.zAxis = true;
         item.actionLimit = new Vector2(-30, 45);
         item.actionTargetTime = 1.5f;
+        item.transform.Rotate(0, 0, -20);
         item.Init();
         ItemTest itemTest = Add<ItemTest>("Test");
         itemTest.item = item;
         itemTest.testRoot = itemTest.transform;
+        itemTest.rotationSpeed = 90;
 
         Run(11);
-        Assert.Equal(10, item.GetCurrentValue(), 3);
-        Assert.Equal(10, item.itemRoot.localRotation.eulerAngles.z, 3);
+        Assert.Equal(-10, item.GetCurrentValue(), 3);
+        Assert.Equal(350, item.itemRoot.localRotation.eulerAngles.z, 3);
+        Assert.Equal(19.8f, itemTest.testRoot.rotation.eulerAngles.y, 3);
 
-        Run(40);
+        Run(60);
         Assert.Equal(45, item.GetCurrentValue());
         Assert.Equal(45, item.itemRoot.localRotation.eulerAngles.z, 3);
     }
