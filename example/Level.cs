@@ -26,6 +26,15 @@ public class Level
         return gameObject.AddComponent<T>();
     }
 
+    /// <summary>Runs frames of 0.02 seconds with the stand-in's loop.</summary>
+    public static void Run(int frames)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            PlayerLoop.Step(0.02f);
+        }
+    }
+
     /// <summary>A hole at position with its stages (all off), arrow, parking stage and stones.</summary>
     public static HoleControl AddHole(string name, Vector3 position, int stoneCount, int stageCount = 5)
     {

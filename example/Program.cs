@@ -6,16 +6,6 @@ using UnityEngine;
 
 static class Program
 {
-    const float FrameSeconds = 0.02f;
-
-    static void Run(int frames)
-    {
-        for (int i = 0; i < frames; i++)
-        {
-            PlayerLoop.Step(FrameSeconds);
-        }
-    }
-
     static void PrintArrow(TaskArrowListControl taskArrows)
     {
         Console.WriteLine("Task arrow points {0} to {1}", taskArrows.taskArrowControls.transform.forward, taskArrows.currentTargetTransform.name);
@@ -25,7 +15,7 @@ static class Program
     {
         PlayerLoop.Clear();
         Level level = Level.Build();
-        Run(1);
+        Level.Run(1);
         level.taskArrows.Show();
         PrintArrow(level.taskArrows);
 
@@ -35,9 +25,9 @@ static class Program
             {
                 Level.Enter(hole, stone);
                 Console.WriteLine("{0} enters {1}: stage {2} of {3}", stone.name, hole.name, hole.targetState, hole.holeStates.Length - 1);
-                Run(10);
+                Level.Run(10);
             }
-            Run(20);
+            Level.Run(20);
             Console.WriteLine("{0} clear: {1}; its parking stage complete: {2}", hole.name, hole.HasClear, hole.holeTargetParkingStage.isComplete);
             PrintArrow(level.taskArrows);
         }
@@ -45,7 +35,7 @@ static class Program
         Console.WriteLine("Mission complete: {0}; the car raises its cap frame", level.gameMain.CheckMissionComplete(false));
         for (int frame = 1; level.capFrame.actionDirection != 0; frame++)
         {
-            Run(1);
+            Level.Run(1);
             if (frame % 20 == 0 || level.capFrame.actionDirection == 0)
             {
                 Console.WriteLine("Cap frame {0:F1} deg, cylinder points {1}, hose scale {2}", level.capFrame.GetCurrentValue(), level.cylinder.transform.right, level.line.transform.localScale);

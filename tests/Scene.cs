@@ -15,12 +15,4 @@ public abstract class Scene
         GameData.isStop = false;
         GameData.isGameOver = false;
     }
-
-    protected static void Run(int frames, float seconds = 0.02f)
-    {
-        for (int i = 0; i < frames; i++)
-        {
-            PlayerLoop.Step(seconds);
-        }
-    }
 }
