@@ -35,13 +35,13 @@ public class Level
         }
     }
 
-    /// <summary>A hole at position with its stages (all off), arrow, parking stage and stones.</summary>
-    public static HoleControl AddHole(string name, Vector3 position, int stoneCount, int stageCount = 5)
+    /// <summary>A hole at position with its five stages (all off), arrow, parking stage and stones.</summary>
+    public static HoleControl AddHole(string name, Vector3 position, int stoneCount)
     {
         HoleControl hole = Add<HoleControl>(name);
         hole.transform.position = position;
-        hole.holeStates = new GameObject[stageCount];
-        for (int i = 0; i < stageCount; i++)
+        hole.holeStates = new GameObject[5];
+        for (int i = 0; i < hole.holeStates.Length; i++)
         {
             hole.holeStates[i] = new GameObject(name + " stage " + i);
             hole.holeStates[i].SetActive(false);
