@@ -107,8 +107,10 @@ public static class ExtensionMethod
     {
         string timeStr = string.Empty;
 
-        // Fractional seconds are dropped here and only come back through darkLeng; negative input
-        // floors toward minus infinity, so -0.5 becomes -1.
+        // Fractional seconds are dropped here and only come back through darkLeng, rounded first so
+        // that 59.999 with darkLeng 2 carries to "01:00.00"; negative input floors toward minus
+        // infinity, so -0.5 becomes -1.
+        secondValue = darkLeng > 0 ? (float)Math.Round(secondValue, darkLeng, MidpointRounding.AwayFromZero) : secondValue;
         int value = Mathf.FloorToInt(secondValue);
         int hour = value / 3600;
         int min = (value % 3600) / 60;
@@ -129,7 +131,7 @@ public static class ExtensionMethod
         if (darkLeng > 0)
         {
             // Substring(1) drops the leading "0" of the fraction, so 0.456 with darkLeng 2 appends
-            // ".46"; rounding can produce "1.00", which then appends ".00".
+            // ".46".
             timeStr += (secondValue - value).ToString("F" + darkLeng.ToString()).Substring(1);
         }
 

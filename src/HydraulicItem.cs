@@ -357,6 +357,11 @@ public class HydraulicItem : JointItem
 
         if (itemSupportRotationTarget != null)
         {
+            if (hydraulicType == HydraulicType.Word3D)
+            {
+                // Word3D turns from its Euler angles, as in Start.
+                actionCurrentValue = itemSupportRoot.localRotation.eulerAngles;
+            }
             FreshItem();
         }
     }

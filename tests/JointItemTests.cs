@@ -108,6 +108,12 @@ public class JointItemTests : Scene
         Assert.Equal(5.5f, cylinder.actionCurrentValue.z, 2);
         Run(60);
         Assert.True(Vector3.Angle(new Vector3(3, 1, 0), cylinder.transform.right) < 1);
+
+        // Readied as the car does, after its boom has turned: it keeps turning about z alone.
+        cylinder.transform.localPosition = new Vector3(-1, 1, 0);
+        boom.StepAction(1, 0.02f);
+        cylinder.Init();
+        Assert.True(Vector3.Angle(Vector3.forward, cylinder.transform.forward) < 0.01f);
     }
 
     [Fact]
