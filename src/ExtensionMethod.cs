@@ -103,14 +103,14 @@ public static class ExtensionMethod
     /// <param name="numLength"></param>
     /// <param name="splitStr"></param>
     /// <returns></returns>
-    public static string GetTimeTypeString(float secondValue, int numLength = 2, string splitStr = ":", int darkLeng = 0, bool longType = false)
+    public static string GetTimeTypeString(float secondValue, int numLength = 2, string splitStr = ":", int decimalLength = 0, bool longType = false)
     {
         string timeStr = string.Empty;
 
-        // Fractional seconds are dropped here and only come back through darkLeng, rounded first so
-        // that 59.999 with darkLeng 2 carries to "01:00.00"; negative input floors toward minus
-        // infinity, so -0.5 becomes -1.
-        secondValue = darkLeng > 0 ? (float)Math.Round(secondValue, darkLeng, MidpointRounding.AwayFromZero) : secondValue;
+        // Fractional seconds are dropped here and only come back through decimalLength, rounded
+        // first so that 59.999 with decimalLength 2 carries to "01:00.00"; negative input floors
+        // toward minus infinity, so -0.5 becomes -1.
+        secondValue = decimalLength > 0 ? (float)Math.Round(secondValue, decimalLength, MidpointRounding.AwayFromZero) : secondValue;
         int value = Mathf.FloorToInt(secondValue);
         int hour = value / 3600;
         int min = (value % 3600) / 60;
@@ -128,11 +128,11 @@ public static class ExtensionMethod
             timeStr = timeStr + (hour * 60 + min).ToString(format) + splitStr + second.ToString(format);
         }
 
-        if (darkLeng > 0)
+        if (decimalLength > 0)
         {
-            // Substring(1) drops the leading "0" of the fraction, so 0.456 with darkLeng 2 appends
-            // ".46".
-            timeStr += (secondValue - value).ToString("F" + darkLeng.ToString()).Substring(1);
+            // Substring(1) drops the leading "0" of the fraction, so 0.456 with decimalLength 2
+            // appends ".46".
+            timeStr += (secondValue - value).ToString("F" + decimalLength.ToString()).Substring(1);
         }
 
         return timeStr;

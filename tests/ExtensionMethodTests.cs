@@ -7,7 +7,7 @@ public class ExtensionMethodTests
     public void FloatEquleIsStrictAtThePrecision()
     {
         Assert.True(ExtensionMethod.FloatEqule(1, 1.00005f));
-        Assert.False(ExtensionMethod.FloatEqule(0, 0.0001f));
+        Assert.False(ExtensionMethod.FloatEqule(0, ExtensionMethod.FloatPrecision));
     }
 
     [Fact]
@@ -22,7 +22,7 @@ public class ExtensionMethodTests
     {
         Assert.Equal("62:05", ExtensionMethod.GetTimeTypeString(3725));
         Assert.Equal("01:02:05", ExtensionMethod.GetTimeTypeString(3725, longType: true));
-        Assert.Equal("00:05.46", ExtensionMethod.GetTimeTypeString(5.456f, darkLeng: 2));
+        Assert.Equal("00:05.46", ExtensionMethod.GetTimeTypeString(5.456f, decimalLength: 2));
     }
 
     [Fact]
